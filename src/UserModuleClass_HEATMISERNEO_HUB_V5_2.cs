@@ -97,7 +97,7 @@ object AWAYON_OnPush_2(Object __EventInfo__)
         SignalEventArgs __Args__ = (SignalEventArgs)__EventInfo__;
         SplusExecutionContext __context__ = SplusThreadStartCode(__Args__);
         __context__.SourceCodeLine = 155;
-        G_DEVICE . AwayMode ( (ushort)( 1 ) ) ; 
+        G_DEVICE . AwayMode ( 1 ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -118,7 +118,7 @@ object AWAYOFF_OnPush_3(Object __EventInfo__)
         SignalEventArgs __Args__ = (SignalEventArgs)__EventInfo__;
         SplusExecutionContext __context__ = SplusThreadStartCode(__Args__);
         __context__.SourceCodeLine = 160;
-        G_DEVICE . AwayMode ( (ushort)( 0 ) ) ; 
+        G_DEVICE . AwayMode ( 0 ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -144,7 +144,7 @@ object STARTHOLIDAY_OnPush_4(Object __EventInfo__)
         // year, hour and minute. Each value is read through UshortValue, which covers 0 to 65535,
         // so a four-digit year fits directly. No range or calendar check is made here, and the
         // values are passed exactly as read.
-        G_DEVICE . StartHoliday ( (ushort)( HOLIDAYSTARTDAY__POUND__  .UshortValue ) , (ushort)( HOLIDAYSTARTMONTH__POUND__  .UshortValue ) , (ushort)( HOLIDAYSTARTYEAR__POUND__  .UshortValue ) , (ushort)( HOLIDAYSTARTHOUR__POUND__  .UshortValue ) , (ushort)( HOLIDAYSTARTMINUTE__POUND__  .UshortValue ) , (ushort)( HOLIDAYENDDAY__POUND__  .UshortValue ) , (ushort)( HOLIDAYENDMONTH__POUND__  .UshortValue ) , (ushort)( HOLIDAYENDYEAR__POUND__  .UshortValue ) , (ushort)( HOLIDAYENDHOUR__POUND__  .UshortValue ) , (ushort)( HOLIDAYENDMINUTE__POUND__  .UshortValue ) ) ; 
+        G_DEVICE . StartHoliday ( HOLIDAYSTARTDAY__POUND__  .UshortValue , HOLIDAYSTARTMONTH__POUND__  .UshortValue , HOLIDAYSTARTYEAR__POUND__  .UshortValue , HOLIDAYSTARTHOUR__POUND__  .UshortValue , HOLIDAYSTARTMINUTE__POUND__  .UshortValue , HOLIDAYENDDAY__POUND__  .UshortValue , HOLIDAYENDMONTH__POUND__  .UshortValue , HOLIDAYENDYEAR__POUND__  .UshortValue , HOLIDAYENDHOUR__POUND__  .UshortValue , HOLIDAYENDMINUTE__POUND__  .UshortValue ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -230,7 +230,7 @@ object STARTHOLIDAYFORDAYS_OnPush_8(Object __EventInfo__)
         __context__.SourceCodeLine = 185;
         // Read through IntValue and passed as an int, where STARTHOLIDAY_OnPush_4 reads
         // UshortValue. The count goes to G_DEVICE with no range check.
-        G_DEVICE . StartHolidayForDays ( (int)( HOLIDAYFORDAYS__POUND__  .IntValue ) ) ; 
+        G_DEVICE . StartHolidayForDays ( HOLIDAYFORDAYS__POUND__  .IntValue ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -251,7 +251,7 @@ object DEBUG_OnPush_9(Object __EventInfo__)
         SignalEventArgs __Args__ = (SignalEventArgs)__EventInfo__;
         SplusExecutionContext __context__ = SplusThreadStartCode(__Args__);
         __context__.SourceCodeLine = 190;
-        G_DEVICE . SetDebug ( (ushort)( 1 ) ) ; 
+        G_DEVICE . SetDebug ( 1 ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -271,7 +271,7 @@ object DEBUG_OnRelease_10(Object __EventInfo__)
         SignalEventArgs __Args__ = (SignalEventArgs)__EventInfo__;
         SplusExecutionContext __context__ = SplusThreadStartCode(__Args__);
         __context__.SourceCodeLine = 195;
-        G_DEVICE . SetDebug ( (ushort)( 0 ) ) ; 
+        G_DEVICE . SetDebug ( 0 ) ; 
         
     }
     catch(Exception e) { ObjectCatchHandler(e); }
@@ -293,7 +293,7 @@ public void ONINITIALISED ( ushort INITIALISEDSTATUS )
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 200;
         // The reported value is written to the output as it is, with no mapping or check.
-        ISINITIALISED_FB . Value = (ushort) ( INITIALISEDSTATUS ) ; 
+        ISINITIALISED_FB . Value = INITIALISEDSTATUS ; 
         
         
     }
@@ -310,7 +310,7 @@ public void ONISLICENCED ( ushort LICENCESTATUS )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 205;
-        ISLICENCED_FB . Value = (ushort) ( LICENCESTATUS ) ; 
+        ISLICENCED_FB . Value = LICENCESTATUS ; 
         
         
     }
@@ -327,7 +327,7 @@ public void ONISINTRIAL ( ushort TRIALSTATUS )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 210;
-        ISINTRIAL_FB . Value = (ushort) ( TRIALSTATUS ) ; 
+        ISINTRIAL_FB . Value = TRIALSTATUS ; 
         
         
     }
@@ -345,7 +345,7 @@ public void ONAPICONNECTION ( ushort APISTATUS )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 215;
-        APICONNECTION_FB . Value = (ushort) ( APISTATUS ) ; 
+        APICONNECTION_FB . Value = APISTATUS ; 
         
         
     }
@@ -375,7 +375,7 @@ public void ONHUBHOLIDAY ( ushort HOLIDAY , SimplSharpString ENDDATE )
         // HOLIDAYEND__DOLLAR__ already holds the date that goes with it.
         HOLIDAYEND__DOLLAR__  .UpdateValue ( TEMP  ) ; 
         __context__.SourceCodeLine = 223;
-        HOLIDAY_FB . Value = (ushort) ( HOLIDAY ) ; 
+        HOLIDAY_FB . Value = HOLIDAY ; 
         
         
     }
@@ -393,7 +393,7 @@ public void ONHUBAWAY ( ushort AWAYSTATUS )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 228;
-        AWAY_FB . Value = (ushort) ( AWAYSTATUS ) ; 
+        AWAY_FB . Value = AWAYSTATUS ; 
         
         
     }
@@ -463,7 +463,7 @@ public void ONYEAR ( ushort YEAR )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 247;
-        HOLIDAYENDYEAR_FB__POUND__ . Value = (ushort) ( YEAR ) ; 
+        HOLIDAYENDYEAR_FB__POUND__ . Value = YEAR ; 
         
         
     }
@@ -480,7 +480,7 @@ public void ONMONTH ( ushort ARG )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 252;
-        HOLIDAYENDMONTH_FB__POUND__ . Value = (ushort) ( ARG ) ; 
+        HOLIDAYENDMONTH_FB__POUND__ . Value = ARG ; 
         
         
     }
@@ -497,7 +497,7 @@ public void ONDAY ( ushort ARG )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 257;
-        HOLIDAYENDDAY_FB__POUND__ . Value = (ushort) ( ARG ) ; 
+        HOLIDAYENDDAY_FB__POUND__ . Value = ARG ; 
         
         
     }
@@ -514,7 +514,7 @@ public void ONHOUR ( ushort ARG )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 262;
-        HOLIDAYENDHOUR_FB__POUND__ . Value = (ushort) ( ARG ) ; 
+        HOLIDAYENDHOUR_FB__POUND__ . Value = ARG ; 
         
         
     }
@@ -531,7 +531,7 @@ public void ONMINUTE ( ushort ARG )
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 267;
-        HOLIDAYENDMINUTE_FB__POUND__ . Value = (ushort) ( ARG ) ; 
+        HOLIDAYENDMINUTE_FB__POUND__ . Value = ARG ; 
         
         
     }
@@ -550,39 +550,39 @@ public override object FunctionMain (  object __obj__ )
     {
         SplusExecutionContext __context__ = SplusFunctionMainStartCode();
         __context__.SourceCodeLine = 278;
-        // Each ON* method is cast to one of the library's delegate types. HubStatusDelegate is
+        // Each ON* method becomes one of the library's delegate types. HubStatusDelegate is
         // used for the two-value holiday callback, IntDisplayDelegate for single ushort values,
         // and StringDisplayDelegate for text.
-        G_DEVICE . HubHolidayDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.HubStatusDelegate)ONHUBHOLIDAY ; 
+        G_DEVICE . HubHolidayDisplay = ONHUBHOLIDAY ; 
         __context__.SourceCodeLine = 279;
-        G_DEVICE . HubAwayDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONHUBAWAY ; 
+        G_DEVICE . HubAwayDisplay = ONHUBAWAY ; 
         __context__.SourceCodeLine = 280;
-        G_DEVICE . TemperatureFormatDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.StringDisplayDelegate)ONTEMPERATUREFORMAT ; 
+        G_DEVICE . TemperatureFormatDisplay = ONTEMPERATUREFORMAT ; 
         __context__.SourceCodeLine = 281;
-        G_DEVICE . LatestMessageDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.StringDisplayDelegate)ONMESSAGE ; 
+        G_DEVICE . LatestMessageDisplay = ONMESSAGE ; 
         __context__.SourceCodeLine = 282;
-        G_DEVICE . YearEndDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONYEAR ; 
+        G_DEVICE . YearEndDisplay = ONYEAR ; 
         __context__.SourceCodeLine = 283;
-        G_DEVICE . MonthEndDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONMONTH ; 
+        G_DEVICE . MonthEndDisplay = ONMONTH ; 
         __context__.SourceCodeLine = 284;
-        G_DEVICE . DayEndDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONDAY ; 
+        G_DEVICE . DayEndDisplay = ONDAY ; 
         __context__.SourceCodeLine = 285;
-        G_DEVICE . HourEndDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONHOUR ; 
+        G_DEVICE . HourEndDisplay = ONHOUR ; 
         __context__.SourceCodeLine = 286;
-        G_DEVICE . MinuteEndDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONMINUTE ; 
+        G_DEVICE . MinuteEndDisplay = ONMINUTE ; 
         __context__.SourceCodeLine = 287;
-        G_DEVICE . InitialisedDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONINITIALISED ; 
+        G_DEVICE . InitialisedDisplay = ONINITIALISED ; 
         __context__.SourceCodeLine = 288;
-        G_DEVICE . LicencedDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONISLICENCED ; 
+        G_DEVICE . LicencedDisplay = ONISLICENCED ; 
         __context__.SourceCodeLine = 289;
-        G_DEVICE . TrialDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONISINTRIAL ; 
+        G_DEVICE . TrialDisplay = ONISINTRIAL ; 
         __context__.SourceCodeLine = 290;
-        G_DEVICE . ApiDisplay = (Zenvatix.SimplSharp.HeatmiserNeo.IntDisplayDelegate)ONAPICONNECTION ; 
+        G_DEVICE . ApiDisplay = ONAPICONNECTION ; 
         __context__.SourceCodeLine = 292;
         // The parameters are read only here. Four are passed as strings and the poll frequency as
         // an int. Any exception from Initialise goes to ObjectCatchHandler, so it does not leave
         // FunctionMain.
-        G_DEVICE . Initialise ( IPADDRESS  .ToString() , OPTIONALOFFLINEKEY  .ToString() , APIKEY  .ToString() , HUBID  .ToString() , (int)( POLLFREQUENCY  .Value ) ) ; 
+        G_DEVICE . Initialise ( IPADDRESS  .ToString() , OPTIONALOFFLINEKEY  .ToString() , APIKEY  .ToString() , HUBID  .ToString() , POLLFREQUENCY  .Value ) ; 
         
         
     }
