@@ -474,13 +474,13 @@ public void ONYEAR ( ushort YEAR )
 /// <summary>
 /// Sets the month part of the holiday end; assigned as MonthEndDisplay.
 /// </summary>
-public void ONMONTH ( ushort ARG ) 
+public void ONMONTH ( ushort MONTH ) 
     { 
     try
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 252;
-        HOLIDAYENDMONTH_FB__POUND__ . Value = ARG ; 
+        HOLIDAYENDMONTH_FB__POUND__ . Value = MONTH ; 
         
         
     }
@@ -491,13 +491,13 @@ public void ONMONTH ( ushort ARG )
 /// <summary>
 /// Sets the day part of the holiday end; assigned as DayEndDisplay.
 /// </summary>
-public void ONDAY ( ushort ARG ) 
+public void ONDAY ( ushort DAY ) 
     { 
     try
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 257;
-        HOLIDAYENDDAY_FB__POUND__ . Value = ARG ; 
+        HOLIDAYENDDAY_FB__POUND__ . Value = DAY ; 
         
         
     }
@@ -508,13 +508,13 @@ public void ONDAY ( ushort ARG )
 /// <summary>
 /// Sets the hour part of the holiday end; assigned as HourEndDisplay.
 /// </summary>
-public void ONHOUR ( ushort ARG ) 
+public void ONHOUR ( ushort HOUR ) 
     { 
     try
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 262;
-        HOLIDAYENDHOUR_FB__POUND__ . Value = ARG ; 
+        HOLIDAYENDHOUR_FB__POUND__ . Value = HOUR ; 
         
         
     }
@@ -525,13 +525,13 @@ public void ONHOUR ( ushort ARG )
 /// <summary>
 /// Sets the minute part of the holiday end; assigned as MinuteEndDisplay.
 /// </summary>
-public void ONMINUTE ( ushort ARG ) 
+public void ONMINUTE ( ushort MINUTE ) 
     { 
     try
     {
         SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
         __context__.SourceCodeLine = 267;
-        HOLIDAYENDMINUTE_FB__POUND__ . Value = ARG ; 
+        HOLIDAYENDMINUTE_FB__POUND__ . Value = MINUTE ; 
         
         
     }
